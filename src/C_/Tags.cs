@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class Tags : MonoBehaviour
+{
+    public const string gamaTag = "GamaRay";
+    public const string energyTag = "Energy";
+}
