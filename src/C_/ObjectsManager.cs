@@ -152,7 +152,7 @@ public class ObjectsManager : MonoBehaviour
         {
             float randAngle = Random.Range(0f, 360f);
             randAngle *= Mathf.Deg2Rad;
-            int randObject = energyIndexList[Random.Range(0, energyIndexList.Count - 1)];
+            int randObject = energyIndexList[Random.Range(0, energyIndexList.Count)];
 
             if (randObject == 0)
             {
@@ -216,7 +216,7 @@ public class ObjectsManager : MonoBehaviour
 
             float randAngle = Random.Range(0f, 360f);
             randAngle *= Mathf.Deg2Rad;
-            int randObject = gamaIndexList[Random.Range(0, gamaIndexList.Count - 1)];
+            int randObject = gamaIndexList[Random.Range(0, gamaIndexList.Count)];
 
             if (randObject == 0)
             {
