@@ -32,7 +32,7 @@ public static class Game
 		}
 	}
 
-	// loads scene 0, the main scene, as the player does at start
+	// loads scene 0, the main scene, as the Unity player does when the game starts
 	public static void Load()
 	{
 		if (SceneManager.scenes.Count == 0)
