@@ -45,7 +45,7 @@ public class Score : MonoBehaviour
         if (running)
         {
             score += amount;
-            uiManager.ChandeScoreText(score);
+            uiManager.ChangeScoreText(score);
         }
     }
 }

@@ -12,7 +12,7 @@ public class UIManager : MonoBehaviour
     [SerializeField]
     private Image energyBar;
 
-    public void ChandeScoreText(int value)
+    public void ChangeScoreText(int value)
     {
         scoreText.text = value.ToString();
     }
